@@ -1,0 +1,7 @@
+using UnityEngine;
+using RaltaraFramework;
+
+public class IndestructibleActor : Actor {
+	public override void Damage(float dam, Actor by) {
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class LBRefreshButton : Button {
+	
+	public LeaderboardViewer leaderboard;
+	
+	public override void OnRelease () {
+		
+		leaderboard.Refresh(delegate (bool result) {
+			leaderboard.ShowFirstPage();
+		});
+		
+	}
+	
+	public override void Update(){
+		
+		base.Update();
+		
+		clickable = leaderboard.PreviousEntriesAvailable() && !leaderboard.IsLoading();
+		
+	}
+}

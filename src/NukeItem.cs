@@ -1,0 +1,7 @@
+using UnityEngine;
+using RaltaraFramework;
+
+public class NukeItem : Item {
+	public override void BeginEffect(Actor a) {
+	}
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class OpenCoinshopButton : OpenCloseButton {
+
+	public override void OnRelease() {
+
+		base.OnRelease ();
+
+		App.Pause ();
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class StunItem : Item {
+	public override void BeginEffect(Actor a) {
+	}
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+// tractor bean behaviour
+public class Tractor : MonoBehaviour {}
