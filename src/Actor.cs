@@ -99,6 +99,9 @@ public class Actor : MonoBehaviour
 		
 		if (IsStunned()) {
 			stunTime -= Time.deltaTime;
+			if (!IsStunned()) {
+				Awaken();
+			}
 			return;
 		}
 		

@@ -171,7 +171,7 @@ public class AlienBoss : Boss {
         }
 
         Vector3 fleetDir = ship.transform.position - transform.position;
-        float aimAngle = -Mathf.Atan2(fleetDir.y, fleetDir.x) * Mathf.Rad2Deg - 90;
+        float aimAngle = Mathf.Atan2(fleetDir.y, fleetDir.x) * Mathf.Rad2Deg - 90;
         if (deactivate == 0) aimAngle = aimAngle - 180;
         // C# % keeps the sign, so the difference lies in (-360, 360) and values below -180 are
         // wrapped. For example, aim 10 and z 350 give -340, which wraps to 20.

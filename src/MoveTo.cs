@@ -38,7 +38,7 @@ public class MoveTo : MonoBehaviour {
 		}
 	}
 
-	void OnEnabled(){
+	void OnEnable(){
 		timestamp = Time.time;
 	}
 

@@ -122,7 +122,7 @@ public class SpaceBoss: Boss
                 }
                 break;
             case State.sinking:
-                tower.transform.localPosition = Vector3.MoveTowards(tower.transform.localPosition, inPosition.localPosition, Time.deltaTime * speedUp);
+                tower.transform.localPosition = Vector3.MoveTowards(tower.transform.localPosition, inPosition.localPosition, Time.deltaTime * speedDown);
                 if (tower.transform.localPosition == inPosition.localPosition)
                 {
                     // Grabbing starts with durance zeroed, so duranceGrabbing counts from the

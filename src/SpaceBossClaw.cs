@@ -68,8 +68,8 @@ public class SpaceBossClaw : MonoBehaviour
             case State.closing:
                 // Returns to the start pose and then opens again; this repeats until
                 // FinishGrabbing.
-                upperHalf.transform.localRotation = Quaternion.RotateTowards(upperHalf.transform.localRotation, upperDefaultRotation, Time.deltaTime * openSpeed);
-                lowerHalf.transform.localRotation = Quaternion.RotateTowards(lowerHalf.transform.localRotation, lowerDefaultRotation, Time.deltaTime * openSpeed);
+                upperHalf.transform.localRotation = Quaternion.RotateTowards(upperHalf.transform.localRotation, upperDefaultRotation, Time.deltaTime * closeSpeed);
+                lowerHalf.transform.localRotation = Quaternion.RotateTowards(lowerHalf.transform.localRotation, lowerDefaultRotation, Time.deltaTime * closeSpeed);
                 if (upperHalf.transform.localRotation == upperDefaultRotation || lowerHalf.transform.localRotation == lowerDefaultRotation)
                 {
                     state = State.opening;
@@ -78,8 +78,8 @@ public class SpaceBossClaw : MonoBehaviour
             //moves the model back towards the default position
             case State.finishing:
                 // Same motion as closing, but it ends in idle, which lets StartGrabbing run again.
-                upperHalf.transform.localRotation = Quaternion.RotateTowards(upperHalf.transform.localRotation, upperDefaultRotation, Time.deltaTime * openSpeed);
-                lowerHalf.transform.localRotation = Quaternion.RotateTowards(lowerHalf.transform.localRotation, lowerDefaultRotation, Time.deltaTime * openSpeed);
+                upperHalf.transform.localRotation = Quaternion.RotateTowards(upperHalf.transform.localRotation, upperDefaultRotation, Time.deltaTime * closeSpeed);
+                lowerHalf.transform.localRotation = Quaternion.RotateTowards(lowerHalf.transform.localRotation, lowerDefaultRotation, Time.deltaTime * closeSpeed);
                 if (upperHalf.transform.localRotation == upperDefaultRotation || lowerHalf.transform.localRotation == lowerDefaultRotation)
                 {
                     state = State.idle;

@@ -56,7 +56,6 @@ public class VoiceComments : MonoBehaviour {
 
 	void OnPodAttached(Pod p, Ship s) {
 		StartCoroutine (PlaySound (3, 1)); // enemy spotted onward
-		clips [3] = null;
 	}
 
 	void OnItemUsed(Item item, Actor usedBy) {

@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections;
+
+/**
+ * Plays the game's music tracks on its AudioSource; the first one is kept across scenes.
+ */
+[RequireComponent(typeof(AudioSource))]
+public class MusicPlayer : MonoBehaviour {
+
+	public bool debug = false;
+	public AudioClip[] tracks;
+
+	private static MusicPlayer instance;
+	private int fade; // a newer Play, Stop or fade ends an older fade
+
+	public static MusicPlayer Instance {
+		get { return instance; }
+	}
+
+	void Awake() {
+		if (instance == null) {
+			instance = this;
+			DontDestroyOnLoad(gameObject);
+		}
+	}
+
+	public void Play(int track) {
+		if (debug)
+			Debug.Log(name + ".Play() " + track);
+		fade++;
+		audio.clip = tracks[track];
+		audio.volume = 1;
+		audio.Play();
+	}
+
+	public void Stop() {
+		fade++;
+		audio.Stop();
+	}
+
+	public void Mute(bool mute) {
+		audio.mute = mute;
+	}
+
+	public void FadeToVolume(float volume, float seconds) {
+		StartCoroutine(Fade(volume, seconds, ++fade));
+	}
+
+	IEnumerator Fade(float volume, float seconds, int id) {
+		float from = audio.volume;
+		for (float t = 0; t < seconds && id == fade; t += Time.deltaTime) {
+			audio.volume = from + (volume - from) * t / seconds;
+			yield return null;
+		}
+		if (id == fade)
+			audio.volume = volume;
+	}
+}

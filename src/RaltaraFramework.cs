@@ -1,0 +1,2 @@
+// the framework's namespace, which several scripts import
+namespace RaltaraFramework {}
