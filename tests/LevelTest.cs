@@ -1,0 +1,80 @@
+// A small level as a scene file would hold it: camera, ship with its bullet, Game with the
+// overlay's windows, pod and warp zone; tests add what their job needs.
+using UnityEngine;
+
+public abstract class LevelTest : EngineTest
+{
+	protected static Ship ship;
+	protected static Game game;
+	protected static OverlayCamera overlay;
+	protected static Pod pod;
+	protected static Warpzone warp;
+
+	protected static T Body<T>(string name, Vector3 position, float health) where T : Actor
+	{
+		T actor = Make<T>(name, position);
+		actor.gameObject.AddComponent<BoxCollider>();
+		actor.gameObject.AddComponent<Rigidbody>().useGravity = false;
+		SetField(actor, "health", health);
+		return actor;
+	}
+
+	protected static Bullet BulletPrefab(float damage)
+	{
+		Bullet bullet = Make<Bullet>("bullet");
+		bullet.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+		bullet.gameObject.AddComponent<Rigidbody>().useGravity = false;
+		bullet.range = 20;
+		bullet.speed = 600;
+		bullet.damage = damage;
+		Host.MakePrefab(bullet.gameObject);
+		return bullet;
+	}
+
+	protected static Window ClosedWindow(string name)
+	{
+		Window w = Make<Window>(name);
+		Make(name + " text").transform.parent = w.transform;
+		w.Close();
+		return w;
+	}
+
+	protected static void BuildLevel()
+	{
+		Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
+		ship = Body<Ship>("ship", Vector3.zero, 100);
+		ship.bullet = BulletPrefab(10);
+		ship.thrustForce = 10;
+
+		overlay = Make<OverlayCamera>("overlay");
+		overlay.victory = ClosedWindow("victory");
+		overlay.defeated = ClosedWindow("defeated");
+		overlay.hiscore = Make<TextMesh>("hiscore");
+
+		game = Make<Game>("game");
+		game.ship = ship;
+		game.overlay = overlay;
+		game.numLevels = 2;
+		game.leaderboardID = "total";
+
+		GameObject beam = Make("tractor");
+		beam.AddComponent<Tractor>();
+		beam.AddComponent<HingeJoint>();
+		beam.AddComponent<Rigidbody>().isKinematic = true;
+		Host.MakePrefab(beam);
+		pod = Make<Pod>("pod", new Vector3(0, 6, 0));
+		pod.gameObject.AddComponent<HingeJoint>();
+		pod.tractorPrefab = beam.GetComponent<Tractor>();
+		pod.dummy = Make<Rigidbody>("anchor");
+		GameObject sensor = Make("pod sensor", new Vector3(0, 6, 0));
+		sensor.transform.parent = pod.transform;
+		sensor.AddComponent<SphereCollider>().isTrigger = true;
+		sensor.AddComponent<PodSensor>();
+
+		warp = Make<Warpzone>("warp", new Vector3(0, 12, 0));
+		warp.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+		warp.allowedToPass = new Actor[] { ship };
+		warp.exitEffect = Make<Effect>("flash");
+		Host.MakePrefab(warp.exitEffect.gameObject);
+	}
+}
