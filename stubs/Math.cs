@@ -439,7 +439,7 @@ namespace UnityEngine
 
 		internal bool Overlaps(Bounds o)
 		{
-			return min.x <= o.max.x && max.x >= o.min.x && min.y <= o.max.y && max.y >= o.min.y && min.z <= o.max.z && max.z >= o.min.z;
+			return min.x < o.max.x && max.x > o.min.x && min.y < o.max.y && max.y > o.min.y && min.z < o.max.z && max.z > o.min.z;
 		}
 
 		/// <summary>The distance along the ray to where it enters the box; false when the ray starts inside or misses.</summary>
