@@ -11,7 +11,7 @@ public class MusicPlayer : MonoBehaviour {
 	public AudioClip[] tracks;
 
 	private static MusicPlayer instance;
-	private int fade; // a newer Play, Stop or fade ends an older fade
+	private int fade; // Play and Stop end the fades before them
 
 	public static MusicPlayer Instance {
 		get { return instance; }
@@ -43,16 +43,14 @@ public class MusicPlayer : MonoBehaviour {
 	}
 
 	public void FadeToVolume(float volume, float seconds) {
-		StartCoroutine(Fade(volume, seconds, ++fade));
+		StartCoroutine(Fade(volume, seconds, fade));
 	}
 
 	IEnumerator Fade(float volume, float seconds, int id) {
-		float from = audio.volume;
-		for (float t = 0; t < seconds && id == fade; t += Time.deltaTime) {
-			audio.volume = from + (volume - from) * t / seconds;
+		float speed = Mathf.Abs(volume - audio.volume) / seconds;
+		while (id == fade && audio.volume != volume) {
+			audio.volume = Mathf.MoveTowards(audio.volume, volume, speed * Time.deltaTime);
 			yield return null;
 		}
-		if (id == fade)
-			audio.volume = volume;
 	}
 }
