@@ -6,16 +6,6 @@ public class BossTests : LevelTest
 {
 	static MusicPlayer music;
 
-	static void Music()
-	{
-		music = Make<MusicPlayer>("music");
-		music.gameObject.AddComponent<AudioSource>();
-		music.tracks = new AudioClip[6];
-		for (int i = 0; i < 6; i++) {
-			music.tracks[i] = new AudioClip { name = "track" + i };
-		}
-	}
-
 	static T Boss<T>(Vector3 position) where T : Boss
 	{
 		T boss = Body<T>("boss", position, 100);
@@ -57,7 +47,7 @@ public class BossTests : LevelTest
 		Barrier barrier = null;
 		Scene(() => {
 			BuildLevel();
-			Music();
+			music = Music();
 			boss = Boss<SteampunkBoss>(new Vector3(50, 0, 0));
 			boss.boss = Child("body", boss.transform, Vector3.zero);
 			boss.highPoint = Child("high", boss.transform, Vector3.up).transform;
@@ -79,6 +69,10 @@ public class BossTests : LevelTest
 		Assert.True(Logged("[sound] roar"));
 		Assert.Equal("track5", music.audio.clip.name);
 		Assert.True(barrier.gameObject.activeSelf);
+		boss.rotateSpeed = 360;
+		ship.transform.position = boss.transform.position;
+		Assert.Equal(new List<string> { "rise", "rotate", "sink", "rotate", "rise" }, States(boss, 2.5f).GetRange(0, 5));
+		Assert.True(Field<float>(ship, "health") < 100);
 
 		boss.Die(ship);
 		Steps(1);
@@ -93,7 +87,7 @@ public class BossTests : LevelTest
 		AlienBoss boss = null;
 		Scene(() => {
 			BuildLevel();
-			Music();
+			music = Music();
 			ship.tag = "Player";
 			ship.transform.position = new Vector3(0, 10, 0);
 			ship.rigidbody.isKinematic = true;
@@ -129,7 +123,7 @@ public class BossTests : LevelTest
 		LavaBoss boss = null;
 		Scene(() => {
 			BuildLevel();
-			Music();
+			music = Music();
 			boss = Boss<LavaBoss>(new Vector3(0, 20, 0));
 			boss.lobster = Child("lobster", boss.transform, Vector3.zero);
 			boss.fireEmitter = Child("fire", boss.lobster.transform, Vector3.zero);
@@ -158,7 +152,7 @@ public class BossTests : LevelTest
 		NatureBoss boss = null;
 		Scene(() => {
 			BuildLevel();
-			Music();
+			music = Music();
 			boss = Boss<NatureBoss>(new Vector3(0, 20, 0));
 			boss.bee = Child("bee", boss.transform, Vector3.zero);
 			boss.tail = Child("tail", boss.bee.transform, Vector3.zero);
@@ -171,8 +165,7 @@ public class BossTests : LevelTest
 			boss.activatedOnDeath = new[] { Make("flowers") };
 			boss.activatedOnDeath[0].SetActive(false);
 			boss.disabledOnDeath = new GameObject[0];
-			boss.dieEffect = Make<Effect>("burst");
-			Host.MakePrefab(boss.dieEffect.gameObject);
+			boss.dieEffect = Prefab<Effect>("burst");
 		});
 		ship.rigidbody.isKinematic = true;
 		List<string> states = States(boss, 5);
@@ -198,7 +191,7 @@ public class BossTests : LevelTest
 		GameObject plane = null;
 		Scene(() => {
 			BuildLevel();
-			Music();
+			music = Music();
 			boss = Boss<SpaceBoss>(new Vector3(0, 20, 0));
 			boss.speedUp = 10;
 			boss.speedDown = 20;

@@ -20,8 +20,7 @@ public class EnemyTests : LevelTest
 		Scene(() => {
 			BuildLevel();
 			bomber = WithMoveTo(Body<Bomber>("bomber", new Vector3(-5, 5, 0), 10), new Vector3(5, 5, 0));
-			bomber.bombPrefab = Make<Bomb>("bomb");
-			Host.MakePrefab(bomber.bombPrefab.gameObject);
+			bomber.bombPrefab = Prefab<Bomb>("bomb");
 			bomber.dropInterval = 0.01f;
 			spikes = WithMoveTo(Body<Spikebox>("spikes", new Vector3(-5, -5, 0), 10), new Vector3(5, -5, 0));
 			rotator = Body<Rotator>("rotator", new Vector3(8, 8, 0), 10);
@@ -66,11 +65,7 @@ public class EnemyTests : LevelTest
 			chaser = Body<Chaser>("chaser", new Vector3(0, -5, 0), 10);
 			chaser.gameObject.AddComponent<AudioSource>();
 			chaser.bullet = BulletPrefab(1);
-			GameObject sensor = Make("sensor", new Vector3(0, -5, 0));
-			sensor.transform.parent = chaser.transform;
-			sensor.AddComponent<SphereCollider>().isTrigger = true;
-			sensor.GetComponent<SphereCollider>().radius = 6;
-			sensor.AddComponent<Sensor>();
+			Sensor<Sensor>(chaser, 6);
 		});
 		ship.rigidbody.isKinematic = true;
 		Run(2);
@@ -112,11 +107,7 @@ public class EnemyTests : LevelTest
 		Scene(() => {
 			BuildLevel();
 			near = Body<ProximityMine>("near", new Vector3(5, 0, 0), 10);
-			GameObject sensor = Make("sensor", new Vector3(5, 0, 0));
-			sensor.transform.parent = near.transform;
-			sensor.AddComponent<SphereCollider>().isTrigger = true;
-			sensor.GetComponent<SphereCollider>().radius = 2;
-			sensor.AddComponent<Sensor>();
+			Sensor<Sensor>(near, 2);
 			near.activate = ProximityMine.ACTIVATE_TRIGGER.Proximity;
 			near.detonate = ProximityMine.DETONATE_TRIGGER.Damage;
 			near.detonate_scale = 3;
@@ -225,9 +216,8 @@ public class EnemyTests : LevelTest
 			missile.rigidbody.isKinematic = true;
 			missile.gameObject.AddComponent<AudioSource>();
 			missile.thrusterOld = Make<ParticleEmitter>("exhaust");
-			missile.impactExplosion = Make<Effect>("boom");
+			missile.impactExplosion = Prefab<Effect>("boom");
 			missile.thrustForce = 30;
-			Host.MakePrefab(missile.impactExplosion.gameObject);
 			Host.MakePrefab(missile.gameObject);
 			mothership = Body<Mothership>("mothership", new Vector3(0, 10, 0), 10);
 			mothership.missilePrefab = missile;

@@ -51,6 +51,8 @@ public class FlightTests : LevelTest
 		Run(1);
 		Assert.False(enemy);
 		Assert.Equal(50, Player.LocalPlayer.Score);
+		Body<Box>("other", Vector3.zero, 1).Die(null);
+		Assert.Equal(50, Player.LocalPlayer.Score);
 		Run(1);
 		Assert.Equal("50", score.GetComponent<TextMesh>().text);
 	}
@@ -115,15 +117,14 @@ public class FlightTests : LevelTest
 		Assert.Equal(Color.yellow.g, gauge.renderer.material.GetColor("_Color").g);
 		Assert.True(Field<float>(steering.GetComponent<Jiggler>(), "duration") > 0);
 
+		ship.Damage(-20, null);
+		Assert.True(Logged("damage should not be a negative value"));
 		ship.Damage(20, null);
 		Assert.Equal(Color.red.r, gauge.renderer.material.GetColor("_Color").r);
 		Assert.True(gauge.audio.isPlaying);
 		ship.Heal(70);
 		Assert.False(gauge.audio.isPlaying);
 		Assert.Equal(Color.green.g, gauge.renderer.material.GetColor("_Color").g);
-
-		Actor other = Body<Box>("other", new Vector3(9, 9, 0), 10);
-		other.Damage(5, null);
 		Assert.Equal(3.6f, gauge.transform.localScale.x, 3);
 	}
 

@@ -81,7 +81,7 @@ public class HelperTests : EngineTest
 		Aligner aligner = null;
 		FitToScreen fit = null;
 		Scene(() => {
-			Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
+			MainCamera();
 			aligner = Make<Aligner>("right edge", new Vector3(5, 2, 0));
 			fit = Make<FitToScreen>("fit");
 			fit.transform.localScale = new Vector3(2, 2, 2);
@@ -208,10 +208,6 @@ public class HelperTests : EngineTest
 			Make<StrinTest>("string test");
 			Make<ArrayTest>("array test");
 			Make<FreeCredits>("free credits");
-			Make<Tutorial>("tutorial");
-			Make<NormalizeZ>("normalize");
-			Make<LevelLock>("level lock");
-			Make<PlanetLock>("planet lock");
 		});
 		Host.SetTouches(new Touch(3, new Vector2(1, 1), TouchPhase.Began));
 		Steps(1);

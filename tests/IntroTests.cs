@@ -13,12 +13,7 @@ public class IntroTests : LevelTest
 		ship.gameObject.AddComponent<MoveTo>().target = Make("drift", new Vector3(2, 0, 0)).transform;
 		ship.GetComponent<MoveTo>().enabled = false;
 		warp.gameObject.AddComponent<Entrance>();
-		music = Make<MusicPlayer>("music");
-		music.gameObject.AddComponent<AudioSource>();
-		music.tracks = new AudioClip[6];
-		for (int i = 0; i < 6; i++) {
-			music.tracks[i] = new AudioClip { name = "track" + i };
-		}
+		music = Music();
 	}
 
 	static Fader Fader()
@@ -62,7 +57,7 @@ public class IntroTests : LevelTest
 			intro1.ship = ship;
 			intro1.warpzone = warp;
 			intro1.waypoints = Waypoints(1);
-			intro1.leftChar = ClosedWindow("left");
+			intro1.leftChar = Window("left");
 			intro1.leftCharBalloon = Make("balloon");
 			intro1.text = Texts(2);
 		}, "planet1");
@@ -108,8 +103,8 @@ public class IntroTests : LevelTest
 			intro2.pods = new[] { Make<MoveTo>("pod") };
 			intro2.pods[0].target = Make("pod target", new Vector3(5, 5, 0)).transform;
 			intro2.pods[0].enabled = false;
-			intro2.leftChar = ClosedWindow("left");
-			intro2.rightChar = ClosedWindow("right");
+			intro2.leftChar = Window("left");
+			intro2.rightChar = Window("right");
 			intro2.leftCharBalloon = Make("left balloon");
 			intro2.rightCharBalloon = Make("right balloon");
 			intro2.text = Texts(7);
@@ -140,8 +135,8 @@ public class IntroTests : LevelTest
 				SetField(intro3.enemies[i], "points", 10);
 				intro3.enemies[i].enabled = false;
 			}
-			intro3.leftChar = ClosedWindow("left");
-			intro3.rightChar = ClosedWindow("right");
+			intro3.leftChar = Window("left");
+			intro3.rightChar = Window("right");
 			intro3.leftCharBalloon = Make<MeshRenderer>("left balloon");
 			intro3.rightCharBalloon = Make<MeshRenderer>("right balloon");
 			intro3.text = new TextMesh[3];

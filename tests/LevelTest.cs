@@ -19,6 +19,24 @@ public abstract class LevelTest : EngineTest
 		return actor;
 	}
 
+	/// <summary>A trigger sphere on a child of owner, with the script that relays what enters it.</summary>
+	protected static void Sensor<T>(Component owner, float radius) where T : Component
+	{
+		GameObject sensor = Make("sensor", owner.transform.position);
+		sensor.transform.parent = owner.transform;
+		SphereCollider sphere = sensor.AddComponent<SphereCollider>();
+		sphere.isTrigger = true;
+		sphere.radius = radius;
+		sensor.AddComponent<T>();
+	}
+
+	protected static T Prefab<T>(string name) where T : Component
+	{
+		T prefab = Make<T>(name);
+		Host.MakePrefab(prefab.gameObject);
+		return prefab;
+	}
+
 	protected static Bullet BulletPrefab(float damage)
 	{
 		Bullet bullet = Make<Bullet>("bullet");
@@ -31,24 +49,16 @@ public abstract class LevelTest : EngineTest
 		return bullet;
 	}
 
-	protected static Window ClosedWindow(string name)
-	{
-		Window w = Make<Window>(name);
-		Make(name + " text").transform.parent = w.transform;
-		w.Close();
-		return w;
-	}
-
 	protected static void BuildLevel()
 	{
-		Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
+		MainCamera();
 		ship = Body<Ship>("ship", Vector3.zero, 100);
 		ship.bullet = BulletPrefab(10);
 		ship.thrustForce = 10;
 
 		overlay = Make<OverlayCamera>("overlay");
-		overlay.victory = ClosedWindow("victory");
-		overlay.defeated = ClosedWindow("defeated");
+		overlay.victory = Window("victory");
+		overlay.defeated = Window("defeated");
 		overlay.hiscore = Make<TextMesh>("hiscore");
 
 		game = Make<Game>("game");
@@ -66,15 +76,11 @@ public abstract class LevelTest : EngineTest
 		pod.gameObject.AddComponent<HingeJoint>();
 		pod.tractorPrefab = beam.GetComponent<Tractor>();
 		pod.dummy = Make<Rigidbody>("anchor");
-		GameObject sensor = Make("pod sensor", new Vector3(0, 6, 0));
-		sensor.transform.parent = pod.transform;
-		sensor.AddComponent<SphereCollider>().isTrigger = true;
-		sensor.AddComponent<PodSensor>();
+		Sensor<PodSensor>(pod, 0.5f);
 
 		warp = Make<Warpzone>("warp", new Vector3(0, 12, 0));
 		warp.gameObject.AddComponent<BoxCollider>().isTrigger = true;
 		warp.allowedToPass = new Actor[] { ship };
-		warp.exitEffect = Make<Effect>("flash");
-		Host.MakePrefab(warp.exitEffect.gameObject);
+		warp.exitEffect = Prefab<Effect>("flash");
 	}
 }

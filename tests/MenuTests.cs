@@ -5,30 +5,10 @@ public class MenuTests : EngineTest
 {
 	static MusicPlayer music;
 
-	static T Button<T>(string name, float x, float y) where T : Button
-	{
-		T b = Make<T>(name, new Vector3(x, y, 0));
-		b.gameObject.AddComponent<BoxCollider>();
-		b.failSound = new AudioClip { name = "locked" };
-		return b;
-	}
-
-	static Window Window(string name, bool open = false)
-	{
-		Window w = Make<Window>(name);
-		Make(name + " text").transform.parent = w.transform;
-		if (!open) {
-			w.Close();
-		}
-		return w;
-	}
-
 	static void Menu()
 	{
-		Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
-		music = Make<MusicPlayer>("music");
-		music.gameObject.AddComponent<AudioSource>();
-		music.tracks = new[] { new AudioClip { name = "menu" } };
+		MainCamera();
+		music = Music();
 	}
 
 	[Fact]

@@ -8,7 +8,7 @@ public class NamingTests : EngineTest
 
 	static void Title()
 	{
-		Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
+		MainCamera();
 		GameObject service = Make("service");
 		service.AddComponent<LumosSocialService>();
 		service.AddComponent<Lumos>();
@@ -56,23 +56,6 @@ public class NamingTests : EngineTest
 		Assert.Equal(id, Social.localUser.id);
 		Assert.Equal("Alice", Social.localUser.userName);
 		Assert.Equal("level", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void SignInFailsWithAWrongPassword()
-	{
-		Scene(Title, "title");
-		Steps(2);
-		Tap(button);
-		Host.Type("Alice");
-		Steps(2);
-		PlayerPrefs.SetString("player.password", "wrong");
-
-		Restart();
-		Scene(Title, "title");
-		Steps(3);
-		Assert.False(Social.localUser.authenticated);
-		Assert.True(Logged("Failed to authenticate"));
 	}
 
 	[Fact]

@@ -3,24 +3,6 @@ using Xunit;
 
 public class PauseTests : EngineTest
 {
-	static MusicPlayer Music()
-	{
-		MusicPlayer music = Make<MusicPlayer>("music");
-		music.gameObject.AddComponent<AudioSource>();
-		music.tracks = new[] { new AudioClip { name = "menu" }, new AudioClip { name = "level" } };
-		return music;
-	}
-
-	static Window Window(string name, bool open)
-	{
-		Window w = Make<Window>(name);
-		Make(name + " text").transform.parent = w.transform;
-		if (!open) {
-			w.Close();
-		}
-		return w;
-	}
-
 	[Fact]
 	public void PauseButtonPausesAndMutesAndAgainContinues()
 	{
@@ -29,7 +11,7 @@ public class PauseTests : EngineTest
 		MusicPlayer music = null;
 		SpaceBossArm arm = null;
 		Scene(() => {
-			Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
+			MainCamera();
 			music = Music();
 			pause = Make<PauseButton>("pause", new Vector3(4, 3, 0));
 			pause.gameObject.AddComponent<BoxCollider>();
@@ -82,7 +64,7 @@ public class PauseTests : EngineTest
 		Scene(() => music = Music());
 		Steps(1);
 		music.Play(1);
-		Assert.True(Logged("[sound] level"));
+		Assert.True(Logged("[sound] track1"));
 		Assert.True(music.audio.isPlaying);
 		music.FadeToVolume(0, 1);
 		Run(0.5f);

@@ -18,11 +18,7 @@ public class PickupTests : LevelTest
 			energy.gameObject.AddComponent<MeshRenderer>();
 			energy.gameObject.AddComponent<TextureAnim>().textures = icons;
 			energy.GetComponent<TextureAnim>().delay = 0;
-			GameObject sensor = Make("energy sensor", new Vector3(-5, 0, 0));
-			sensor.transform.parent = energy.transform;
-			sensor.AddComponent<SphereCollider>().isTrigger = true;
-			sensor.GetComponent<SphereCollider>().radius = 2;
-			sensor.AddComponent<EnergySensor>();
+			Sensor<EnergySensor>(energy, 2);
 		});
 		ship.rigidbody.isKinematic = true;
 		Steps(1);
@@ -53,12 +49,8 @@ public class PickupTests : LevelTest
 			BuildLevel();
 			bonus = Body<Bonus>("bonus", new Vector3(0, 3, 0), 1);
 			bonus.collectPoints = 100;
-			bonus.collectEffect = Make<Effect>("sparkle");
-			Host.MakePrefab(bonus.collectEffect.gameObject);
-			GameObject sensor = Make("bonus sensor", new Vector3(0, 3, 0));
-			sensor.transform.parent = bonus.transform;
-			sensor.AddComponent<SphereCollider>().isTrigger = true;
-			sensor.AddComponent<Sensor>();
+			bonus.collectEffect = Prefab<Effect>("sparkle");
+			Sensor<Sensor>(bonus, 0.5f);
 			counter = Make<BonusCounter>("bonuses");
 			counter.gameObject.AddComponent<TextMesh>();
 		});

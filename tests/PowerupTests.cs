@@ -34,7 +34,7 @@ public class PowerupTests : LevelTest
 			gun = Item<GunItem>(1);
 			gun.cost = 6;
 			gun.newBullet = BulletPrefab(50);
-			lower = ClosedWindow("lower");
+			lower = Window("lower");
 			window = Make<PowerupWindow>("powerups");
 			Make("powerups text").transform.parent = window.transform;
 			window.toggleLowerWindow = lower;
@@ -42,7 +42,7 @@ public class PowerupTests : LevelTest
 			button.gameObject.AddComponent<BoxCollider>();
 			button.item = gun;
 			button.powerupWindow = window;
-			button.shopWindow = ClosedWindow("shop");
+			button.shopWindow = Window("shop");
 		});
 		int used = 0, expired = 0;
 		global::Item.ItemUsed += (i, a) => used++;
@@ -81,13 +81,11 @@ public class PowerupTests : LevelTest
 		Scene(() => {
 			BuildLevel();
 			shield = Item<ShieldItem>(0.5f);
-			shield.shieldPrefab = Make<Shield>("shield");
-			Host.MakePrefab(shield.shieldPrefab.gameObject);
+			shield.shieldPrefab = Prefab<Shield>("shield");
 			heal = Item<HealItem>(0.1f);
 			heal.restore = 3;
 			healFully = Item<HealFullyItem>(0.1f);
-			healFully.useEffectPrefab = Make<Effect>("glow");
-			Host.MakePrefab(healFully.useEffectPrefab.gameObject);
+			healFully.useEffectPrefab = Prefab<Effect>("glow");
 			recharge = Item<RechargeItem>(0.1f);
 			antigrav = Item<AntigravItem>(0.1f);
 		});

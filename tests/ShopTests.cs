@@ -8,21 +8,11 @@ public class ShopTests : EngineTest
 	static PurchaseCoinsButton buy;
 	static Window shop, game;
 
-	static Window ClosedWindow(string name, bool closed = true)
-	{
-		Window w = Make<Window>(name);
-		Make(name + " text").transform.parent = w.transform;
-		if (closed) {
-			w.Close();
-		}
-		return w;
-	}
-
 	static void CoinShop()
 	{
-		Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
-		shop = ClosedWindow("shop");
-		game = ClosedWindow("game");
+		MainCamera();
+		shop = Window("shop");
+		game = Window("game");
 		buy = Make<PurchaseCoinsButton>("buy 100", new Vector3(2, 0, 0));
 		buy.gameObject.AddComponent<BoxCollider>();
 		buy.itemID = "coins100";
@@ -88,7 +78,7 @@ public class ShopTests : EngineTest
 		NagscreenWindow nag = null;
 		Window other = null;
 		Scene(() => {
-			other = ClosedWindow("other", false);
+			other = Window("other", true);
 			nag = Make<NagscreenWindow>("nag");
 			Make("nag text").transform.parent = nag.transform;
 			nag.Close();
@@ -111,7 +101,7 @@ public class ShopTests : EngineTest
 			CoinShop();
 			redeem = Make<RedeemButton>("redeem", new Vector3(0, 2, 0));
 			redeem.gameObject.AddComponent<BoxCollider>();
-			redeem.itemWindow = ClosedWindow("item");
+			redeem.itemWindow = Window("item");
 			redeem.ItemId = "code";
 			cancel = Make<CancelButton>("cancel", new Vector3(0, -2, 0));
 			cancel.gameObject.AddComponent<BoxCollider>();

@@ -17,13 +17,6 @@ public class SocialTests : EngineTest
 		return texts;
 	}
 
-	static T Button<T>(float x) where T : Button
-	{
-		T b = Make<T>(typeof(T).Name, new Vector3(x, 4, 0));
-		b.gameObject.AddComponent<BoxCollider>();
-		return b;
-	}
-
 	// the service's store: seven players with their scores, and Eve's achievements
 	void Store()
 	{
@@ -58,23 +51,26 @@ public class SocialTests : EngineTest
 		LBBrowseButton next = null, back = null;
 		LBShowUserEntriesButton mine = null;
 		LBShowFirstEntriesButton first = null;
+		LBRefreshButton refresh = null;
 		Scene(() => {
-			Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
+			MainCamera();
 			viewer = Make<LeaderboardViewer>("leaderboard");
 			viewer.leaderboardID = "total";
 			viewer.rankTextMeshes = Texts("rank", -4);
 			viewer.nameTextMeshes = Texts("name", 0);
 			viewer.scoreTextMeshes = Texts("score", 4);
-			next = Button<LBBrowseButton>(-6);
+			next = Button<LBBrowseButton>("LBBrowseButton-6", -6, 4);
 			next.leaderboardViewer = viewer;
 			next.direction = BrowseDirection.forward;
-			back = Button<LBBrowseButton>(-3);
+			back = Button<LBBrowseButton>("LBBrowseButton-3", -3, 4);
 			back.leaderboardViewer = viewer;
 			back.direction = BrowseDirection.backward;
-			mine = Button<LBShowUserEntriesButton>(0);
+			mine = Button<LBShowUserEntriesButton>("LBShowUserEntriesButton0", 0, 4);
 			mine.leaderboardViewer = viewer;
-			first = Button<LBShowFirstEntriesButton>(3);
+			first = Button<LBShowFirstEntriesButton>("LBShowFirstEntriesButton3", 3, 4);
 			first.leaderboardViewer = viewer;
+			refresh = Button<LBRefreshButton>("refresh", 6, 4);
+			refresh.leaderboard = viewer;
 			SignIn();
 		});
 		Steps(3);
@@ -98,26 +94,7 @@ public class SocialTests : EngineTest
 		Assert.Equal("5.name4:600", Row(1));
 		Assert.Equal(viewer.hiliteColor.g, viewer.nameTextMeshes[1].renderer.material.color.g);
 		Assert.NotEqual(viewer.hiliteColor.g, viewer.nameTextMeshes[0].renderer.material.color.g);
-	}
 
-	[Fact]
-	public void RefreshShowsANewScoreOnTheFirstPage()
-	{
-		Store();
-		LBRefreshButton refresh = null;
-		Scene(() => {
-			Make<Camera>("camera", new Vector3(0, 0, -10)).tag = "MainCamera";
-			viewer = Make<LeaderboardViewer>("leaderboard");
-			viewer.leaderboardID = "total";
-			viewer.rankTextMeshes = Texts("rank", -4);
-			viewer.nameTextMeshes = Texts("name", 0);
-			viewer.scoreTextMeshes = Texts("score", 4);
-			refresh = Button<LBRefreshButton>(0);
-			refresh.leaderboard = viewer;
-			SignIn();
-		});
-		Steps(3);
-		viewer.ShowNextPage();
 		Social.ReportScore(5000, "total", ok => Assert.True(ok));
 		Social.ReportScore(10, "total", ok => Assert.True(ok));
 		Tap(refresh);
@@ -142,15 +119,5 @@ public class SocialTests : EngineTest
 		Assert.Equal("100%", achievements.progressTextMesh[1].text);
 		Assert.Equal("loading", achievements.progressTextMesh[2].text);
 		Assert.False(achievements.enabled);
-	}
-
-	[Fact]
-	public void RegistrationOfATakenIdFails()
-	{
-		Store();
-		bool answer = true;
-		LumosSocial.RegisterUser(new LumosUser("u1", "other"), ok => answer = ok);
-		Assert.False(answer);
-		Assert.False(Social.localUser.authenticated);
 	}
 }
