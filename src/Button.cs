@@ -41,6 +41,12 @@ public abstract class Button : MonoBehaviour {
 
 	public abstract void OnRelease();
 
+	// a button hidden while pressed is no longer pressed
+	void OnDisable() {
+		fingerId = -1;
+		pressed.Remove(this);
+	}
+
 	public static bool IsAnyButtonClicked() {
 		pressed.RemoveAll(b => b == null);
 		return pressed.Count > 0;

@@ -66,7 +66,7 @@ namespace UnityEngine
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+		internal static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
 		public static Vector3 Cross(Vector3 a, Vector3 b)
 		{
@@ -161,7 +161,7 @@ namespace UnityEngine
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		internal static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			Vector3 n = axis.normalized;
 			float half = angle * Mathf.Deg2Rad / 2, s = (float)Math.Sin(half);
@@ -205,17 +205,17 @@ namespace UnityEngine
 			return angle >= 360 ? 0 : angle;
 		}
 
-		public static Quaternion Inverse(Quaternion q)
+		internal static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}
 
-		public static float Dot(Quaternion a, Quaternion b)
+		internal static float Dot(Quaternion a, Quaternion b)
 		{
 			return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
 		}
 
-		public static float Angle(Quaternion a, Quaternion b)
+		internal static float Angle(Quaternion a, Quaternion b)
 		{
 			float d = Math.Min(Math.Abs(Dot(a, b)), 1);
 			return d > 1 - 1e-6f ? 0 : (float)Math.Acos(d) * 2 * Mathf.Rad2Deg;
@@ -230,7 +230,7 @@ namespace UnityEngine
 			return Slerp(from, to, maxDegreesDelta / angle);
 		}
 
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t)
+		internal static Quaternion Slerp(Quaternion a, Quaternion b, float t)
 		{
 			float d = Dot(a, b);
 			if (d < 0) {
@@ -269,7 +269,7 @@ namespace UnityEngine
 			this = FromToRotation(from, to);
 		}
 
-		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
+		internal static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Vector3 z = forward.normalized;
 			Vector3 x = Vector3.Cross(up, z).normalized;
@@ -434,8 +434,8 @@ namespace UnityEngine
 		}
 
 		public Vector3 extents { get { return size * 0.5f; } }
-		public Vector3 min { get { return center - extents; } }
-		public Vector3 max { get { return center + extents; } }
+		internal Vector3 min { get { return center - extents; } }
+		internal Vector3 max { get { return center + extents; } }
 
 		internal bool Overlaps(Bounds o)
 		{

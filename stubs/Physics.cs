@@ -125,7 +125,7 @@ namespace UnityEngine
 		static readonly Vector3 down = new Vector3(0, -9.81f, 0);
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		public static Vector3 gravity { get { return down; } }
+		internal static Vector3 gravity { get { return down; } }
 
 		static List<Collider> Colliders()
 		{

@@ -56,12 +56,14 @@ public class EnemyTests : LevelTest
 		Bee bee = null;
 		Rammer rammer = null;
 		Chaser chaser = null;
+		Patrol patrol = null;
 		Scene(() => {
 			BuildLevel();
 			aimer = Body<Aimer>("aimer", new Vector3(5, 0, 0), 10);
 			aimer.bullet = BulletPrefab(1);
 			bee = Body<Bee>("bee", new Vector3(-5, 0, 0), 10);
 			rammer = Body<Rammer>("rammer", new Vector3(0, -30, 0), 10);
+			patrol = Body<Patrol>("patrol", new Vector3(8, -8, 0), 10);
 			chaser = Body<Chaser>("chaser", new Vector3(0, -5, 0), 10);
 			chaser.gameObject.AddComponent<AudioSource>();
 			chaser.bullet = BulletPrefab(1);
@@ -72,6 +74,7 @@ public class EnemyTests : LevelTest
 		Assert.True(aimer.transform.position.x < 5);
 		Assert.True(bee.transform.position.x > -5);
 		Assert.Equal(-30, rammer.transform.position.y, 3);
+		Assert.True(patrol.transform.position != new Vector3(8, -8, 0));
 		Assert.True(chaser.transform.position.y > -5);
 		Assert.True(Field<float>(ship, "health") < 100);
 	}
