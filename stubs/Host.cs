@@ -111,6 +111,7 @@ namespace UnityEngine
 				}
 			}
 			FlushDestroyed();
+			Debug.Log("[scene] " + name);
 			Application.loadedLevelName = name;
 			loading = true;
 			try {
