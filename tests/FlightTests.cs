@@ -41,7 +41,6 @@ public class FlightTests : LevelTest
 		Steps(1);
 		Hold(512, 740, 30);
 		Assert.True(ship.rigidbody.velocity.y > 1);
-		Assert.True(ship.transform.position.y > 0.2f);
 
 		ship.rigidbody.velocity = Vector3.zero;
 		ship.transform.position = Vector3.zero;

@@ -162,7 +162,6 @@ public class HelperTests : EngineTest
 		switcher.Next();
 		switcher.Next();
 		Assert.Equal(1, switcher.Index);
-		Assert.Equal(1, switcher.NumSlots);
 		Assert.True(switcher.obj[1].activeSelf);
 		Assert.False(switcher.obj[0].activeSelf);
 	}

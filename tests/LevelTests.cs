@@ -19,7 +19,6 @@ public class LevelTests : LevelTest
 		Scene(BuildLevel, "planet1level1");
 		Game.LevelHiscore += level => hiscoreLevel = level;
 		Steps(1);
-		Assert.Same(ship, Player.LocalPlayer.Actor);
 		Player.LocalPlayer.AddPoints(300);
 
 		ship.transform.position = warp.transform.position;

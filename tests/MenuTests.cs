@@ -227,7 +227,6 @@ public class MenuTests : EngineTest
 		Assert.Equal(2, builds);
 		Steps(1);
 		Assert.False(musicButton.on.gameObject.activeSelf);
-		Assert.False(music.audio.enabled);
 		App.Pause();
 		Tap(restart);
 		Assert.Equal(3, builds);

@@ -10,7 +10,12 @@ public class PauseTests : EngineTest
 		ContinueButton resume = null;
 		MusicPlayer music = null;
 		SpaceBossArm arm = null;
+		Steam steam = null;
 		Scene(() => {
+			steam = Make<Steam>("steam");
+			steam.interval = 0.1f;
+			steam.exhaust = Make<ParticleSystem>("puff");
+			steam.gameObject.AddComponent<AudioSource>();
 			MainCamera();
 			music = Music();
 			pause = Make<PauseButton>("pause", new Vector3(4, 3, 0));
@@ -38,8 +43,10 @@ public class PauseTests : EngineTest
 		Assert.True(IsOpen(pause.pauseWindow));
 		Assert.False(IsOpen(pause.bottomWindow));
 		Vector3 held = arm.transform.localPosition;
+		bool puffing = steam.exhaust.enableEmission;
 		Run(0.5f);
 		Assert.Equal(held, arm.transform.localPosition);
+		Assert.Equal(puffing, steam.exhaust.enableEmission);
 
 		Tap(pause);
 		Assert.True(App.IsRunning());
