@@ -49,6 +49,15 @@ public abstract class LevelTest : EngineTest
 		return bullet;
 	}
 
+	/// <summary>The ship picks up the pod, then flies into the warp zone.</summary>
+	protected static void BringPodThroughWarp()
+	{
+		ship.transform.position = pod.transform.position;
+		Steps(1);
+		ship.transform.position = warp.transform.position;
+		Steps(2);
+	}
+
 	protected static void BuildLevel()
 	{
 		MainCamera();

@@ -86,10 +86,7 @@ public class LevelTests : LevelTest
 		Game.LevelHiscore += level => hiscore = true;
 		Steps(1);
 		Player.LocalPlayer.AddPoints(300);
-		ship.transform.position = pod.transform.position;
-		Steps(1);
-		ship.transform.position = warp.transform.position;
-		Steps(2);
+		BringPodThroughWarp();
 
 		Assert.True(IsOpen(overlay.victory));
 		Assert.Equal(500, Game.GetLevelHiscore(1, 1));
@@ -108,10 +105,7 @@ public class LevelTests : LevelTest
 		Assert.Equal("planet1level2", game.NextLevelName());
 		game.levelID = 2;
 		Steps(1);
-		ship.transform.position = pod.transform.position;
-		Steps(1);
-		ship.transform.position = warp.transform.position;
-		Steps(2);
+		BringPodThroughWarp();
 		Assert.Equal(100, Game.GetLevelProgress(1, 2));
 		Assert.True(PlayerPrefs.HasKey("planet2level1"));
 		Assert.False(PlayerPrefs.HasKey("planet1level3"));
