@@ -76,10 +76,7 @@ static class Program
 	static void Title()
 	{
 		Camera("Main Camera", 0);
-
-		GameObject music = Obj("Music", 0, 0);
-		music.AddComponent<AudioSource>();
-		music.AddComponent<MusicPlayer>().tracks = Clips("track", 6);
+		Music();
 
 		GameObject service = Obj("Lumos", 0, 0);
 		service.AddComponent<LumosSocialService>();
@@ -103,6 +100,7 @@ static class Program
 	// the first level: fly up through the bonus to the pod, then on through the warp zone
 	static void Level()
 	{
+		Music();
 		Bullet bullet = Prefab("Bullet").AddComponent<Bullet>();
 		Sphere(bullet.gameObject, 0.2f, true);
 		Body(bullet.gameObject, false);
@@ -125,10 +123,10 @@ static class Program
 
 		GameObject gameCamera = Camera("Game camera", 0);
 		gameCamera.tag = "Untagged";
-		gameCamera.AddComponent<Jiggler>().jiggleX = true;
 		GameCamera steering = gameCamera.AddComponent<GameCamera>();
 		steering.ship = ship;
 		steering.mode = GameCamera.TouchMode.Onscreen;
+		gameCamera.AddComponent<Jiggler>().jiggleX = true;
 
 		Effect flash = Prefab("Warp flash").AddComponent<Effect>();
 		GameObject beam = Prefab("Tractor");
@@ -181,16 +179,16 @@ static class Program
 		// the overlay: its own camera, far from the level, with the HUD and the windows
 		const float x = 1000;
 		OverlayCamera overlay = Camera("Overlay camera", x).AddComponent<OverlayCamera>();
-		Counter(Obj("Score", x - 6, 4.5f)).AddComponent<ScoreCounter>().debug = true;
-		Counter(Obj("Coins", x - 3, 4.5f)).AddComponent<CoinCounter>();
-		Counter(Obj("Bonuses", x, 4.5f)).AddComponent<BonusCounter>();
+		Text(Obj("Score", x - 6, 4.5f)).AddComponent<ScoreCounter>().debug = true;
+		Text(Obj("Coins", x - 3, 4.5f)).AddComponent<CoinCounter>();
+		Text(Obj("Bonuses", x, 4.5f)).AddComponent<BonusCounter>();
 		GameObject health = Obj("Health", x + 3, 4.5f);
 		health.AddComponent<MeshRenderer>();
 		health.AddComponent<AudioSource>().clip = Clip("alarm");
 		overlay.energy = health.AddComponent<HealthGauge>();
 
 		overlay.victory = Window("Victory window", x);
-		overlay.hiscore = Obj("Level score", x, 1, overlay.victory.transform).AddComponent<TextMesh>();
+		overlay.hiscore = Text(Obj("Level score", x, 1, overlay.victory.transform)).GetComponent<TextMesh>();
 		overlay.defeated = Window("Defeated window", x);
 		overlay.lower = Window("Bottom window", x);
 		overlay.lower.Open();
@@ -207,6 +205,13 @@ static class Program
 		game.numLevels = 3;
 		game.leaderboardID = "total";
 		game.debug = true;
+	}
+
+	static void Music()
+	{
+		GameObject music = Obj("Music", 0, 0);
+		music.AddComponent<AudioSource>();
+		music.AddComponent<MusicPlayer>().tracks = Clips("track", 6);
 	}
 
 	static GameObject Obj(string name, float x, float y, Transform parent = null)
@@ -257,7 +262,8 @@ static class Program
 		return body;
 	}
 
-	static GameObject Counter(GameObject go)
+	// a text object: Unity draws a TextMesh through a MeshRenderer
+	static GameObject Text(GameObject go)
 	{
 		go.AddComponent<TextMesh>();
 		go.AddComponent<MeshRenderer>();
@@ -267,7 +273,7 @@ static class Program
 	static Window Window(string name, float x)
 	{
 		Window w = Obj(name, x, 0).AddComponent<Window>();
-		Obj(name + " text", x, 0, w.transform).AddComponent<TextMesh>().text = name;
+		Text(Obj(name + " text", x, 0, w.transform)).GetComponent<TextMesh>().text = name;
 		w.Close();
 		return w;
 	}

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /**
- * Plays the game's music tracks on its AudioSource; the first one is kept across scenes.
+ * Plays the game's music tracks on its AudioSource; Instance is the current scene's player.
  */
 [RequireComponent(typeof(AudioSource))]
 public class MusicPlayer : MonoBehaviour {
@@ -18,10 +18,7 @@ public class MusicPlayer : MonoBehaviour {
 	}
 
 	void Awake() {
-		if (instance == null) {
-			instance = this;
-			DontDestroyOnLoad(gameObject);
-		}
+		instance = this;
 	}
 
 	public void Play(int track) {

@@ -1,18 +1,20 @@
 using UnityEngine;
 
 /**
- * A screen of the menus or the overlay: Open() shows its children, Close() hides them.
+ * A screen of the menus or the overlay: Open() shows its children, Close() hides them
+ * (their renderers and colliders are switched off, so they can be neither seen nor hit,
+ * but their scripts keep running).
  */
 public class Window : MonoBehaviour {
 
 	protected bool closed;
 
 	public void Open() {
-		SetChildrenActive(true);
+		Show(true);
 	}
 
 	public void Close() {
-		SetChildrenActive(false);
+		Show(false);
 	}
 
 	public static void CloseAll() {
@@ -26,10 +28,13 @@ public class Window : MonoBehaviour {
 		}
 	}
 
-	private void SetChildrenActive(bool active) {
-		closed = !active;
-		foreach (Transform child in transform) {
-			child.gameObject.SetActive(active);
+	private void Show(bool shown) {
+		closed = !shown;
+		foreach (Renderer r in GetComponentsInChildren<Renderer>(true)) {
+			r.enabled = shown;
+		}
+		foreach (Collider c in GetComponentsInChildren<Collider>(true)) {
+			c.enabled = shown;
 		}
 	}
 }

@@ -201,6 +201,28 @@ namespace UnityEngine
 		{
 			return owner.GetComponentInChildren<T>();
 		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		{
+			List<T> found = new List<T>();
+			Collect(owner, includeInactive, found);
+			return found.ToArray();
+		}
+
+		static void Collect<T>(GameObject go, bool includeInactive, List<T> found) where T : Component
+		{
+			if (!includeInactive && !go.activeInHierarchy) {
+				return;
+			}
+			foreach (Component c in go.components) {
+				if (c is T t && !c.destroyed) {
+					found.Add(t);
+				}
+			}
+			foreach (Transform child in go.transform) {
+				Collect(child.gameObject, includeInactive, found);
+			}
+		}
 	}
 
 	public class Behaviour : Component

@@ -69,9 +69,12 @@ namespace UnityEngine
 		public bool useGravity = true;
 		[NonSerialized] Vector3 spin;
 
+		// forces leave a kinematic body alone
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
+			if (!isKinematic) {
+				velocity += mode == ForceMode.Impulse ? force / mass : force * Time.deltaTime / mass;
+			}
 		}
 
 		public void AddForceAtPosition(Vector3 force, Vector3 position)
@@ -81,7 +84,9 @@ namespace UnityEngine
 
 		public void AddTorque(float x, float y, float z)
 		{
-			spin += new Vector3(x, y, z) * Time.deltaTime / mass;
+			if (!isKinematic) {
+				spin += new Vector3(x, y, z) * Time.deltaTime / mass;
+			}
 		}
 
 		internal void Move(float dt)

@@ -105,7 +105,7 @@ namespace UnityEngine.SocialPlatforms
 		}
 	}
 
-	/// <summary>The default platform: one local user, signed in at once (the answer comes on the next frame), scores in memory.</summary>
+	/// <summary>The default platform: one local user, signed in at once (the answer comes on the next frame), scores in memory, kept only while signed in.</summary>
 	public class Local : ISocialPlatform, ILocalUser
 	{
 		readonly Dictionary<string, Dictionary<string, long>> boards = new Dictionary<string, Dictionary<string, long>>();
@@ -134,13 +134,17 @@ namespace UnityEngine.SocialPlatforms
 
 		public void ReportScore(long score, string board, Action<bool> callback)
 		{
+			if (!authenticated) {
+				callback(false);
+				return;
+			}
 			if (!boards.ContainsKey(board)) {
 				boards[board] = new Dictionary<string, long>();
 			}
 			long best;
 			boards[board].TryGetValue(id, out best);
 			boards[board][id] = Math.Max(best, score);
-			callback(authenticated);
+			callback(true);
 		}
 
 		public void LoadAchievements(Action<IAchievement[]> callback)

@@ -6,10 +6,10 @@ public class FlightTests : LevelTest
 	static GameCamera Steering(GameCamera.TouchMode mode)
 	{
 		GameObject cam = Make("game camera", new Vector3(0, 0, -10));
-		cam.AddComponent<Jiggler>().jiggleX = true;
 		GameCamera steering = cam.AddComponent<GameCamera>();
 		steering.ship = ship;
 		steering.mode = mode;
+		cam.AddComponent<Jiggler>().jiggleX = true;
 		return steering;
 	}
 

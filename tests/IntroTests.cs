@@ -69,6 +69,7 @@ public class IntroTests : LevelTest
 		Run(3);
 		Assert.True(ship.GetComponent<MoveTo>().enabled);
 		Run(7);
+		Assert.Equal(Vector3.zero, ship.rigidbody.velocity);
 		Assert.True(IsOpen(intro1.leftChar));
 		Assert.True(intro1.text[0].activeSelf);
 		Run(13.4f);

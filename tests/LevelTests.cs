@@ -18,6 +18,7 @@ public class LevelTests : LevelTest
 		string hiscoreLevel = null;
 		Scene(BuildLevel, "planet1level1");
 		Game.LevelHiscore += level => hiscoreLevel = level;
+		Social.localUser.Authenticate(ok => { });
 		Steps(1);
 		Player.LocalPlayer.AddPoints(300);
 
@@ -91,6 +92,7 @@ public class LevelTests : LevelTest
 		Assert.True(IsOpen(overlay.victory));
 		Assert.Equal(500, Game.GetLevelHiscore(1, 1));
 		Assert.False(hiscore);
+		Assert.Equal(-1, Reported());
 		Assert.Equal(100, Game.GetLevelProgress(1, 2));
 		Assert.Equal("300", overlay.hiscore.text);
 	}

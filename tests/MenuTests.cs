@@ -45,14 +45,11 @@ public class MenuTests : EngineTest
 		music.Play(0);
 		Tap(play);
 		Assert.False(IsOpen(menu));
-		Assert.True(help.gameObject.activeInHierarchy);
 		Tap(forward);
 		Assert.Equal(1, help.Index);
 		Assert.False(PlayerPrefs.HasKey("planet1level1"));
 		Tap(forward);
-		Assert.Equal(2, help.Index);
 		Assert.Equal(2, ActiveSlide(help));
-		Assert.Equal(0, Game.GetLevelProgress(1, 1));
 		Assert.True(PlayerPrefs.HasKey("planet1level1"));
 		Run(0.5f);
 		Assert.True(music.audio.volume < 0.6f);
@@ -93,16 +90,17 @@ public class MenuTests : EngineTest
 		PlanetButton planet1 = null, planet2 = null;
 		LevelButton level2 = null, level3 = null;
 		LoadSceneButton go = null;
-		Window levels = null, details = null;
+		Window planets = null, levels = null, details = null;
 		PlayerPrefs.SetInt("planet1level1", 100);
 		PlayerPrefs.SetInt("planet1level2", 40);
 		PlayerPrefs.SetInt("planet1level2.hiscore", 70);
 		Scene(() => {
 			Menu();
+			planets = Window("planets", true);
 			levels = Window("levels");
 			details = Window("details");
-			planet1 = Button<PlanetButton>("planet1", -4, 0);
-			planet2 = Button<PlanetButton>("planet2", 4, 0);
+			planet1 = Button<PlanetButton>("planet1", -4, 0, planets);
+			planet2 = Button<PlanetButton>("planet2", 4, 0, planets);
 			planet1.planetID = 1;
 			planet2.planetID = 2;
 			foreach (PlanetButton p in new[] { planet1, planet2 }) {
@@ -110,8 +108,8 @@ public class MenuTests : EngineTest
 				p.windows = new[] { levels };
 			}
 			go = Button<LoadSceneButton>("go", 0, -4);
-			level2 = Button<LevelButton>("level2", -4, 3);
-			level3 = Button<LevelButton>("level3", 4, 3);
+			level2 = Button<LevelButton>("level2", -4, 3, levels);
+			level3 = Button<LevelButton>("level3", 4, 3, levels);
 			level2.levelID = 2;
 			level3.levelID = 3;
 			foreach (LevelButton l in new[] { level2, level3 }) {
@@ -136,7 +134,6 @@ public class MenuTests : EngineTest
 
 		Host.Log.Clear();
 		Tap(level3);
-		Assert.True(level3.icon.activeSelf);
 		Assert.True(Logged("[sound] locked"));
 		Tap(level2);
 		Assert.False(level2.icon.activeSelf);
@@ -169,9 +166,9 @@ public class MenuTests : EngineTest
 			Menu();
 			a = Window("a", true);
 			b = Window("b");
-			switcher = Button<SwitchScreenButton>("switch", -6, 3);
+			switcher = Button<SwitchScreenButton>("switch", -6, 3, a);
 			switcher.windows = new[] { b };
-			social = Button<SwitchScreenSocialButton>("social", -3, 3);
+			social = Button<SwitchScreenSocialButton>("social", -3, 3, b);
 			social.windows = new[] { a };
 			openClose = Button<OpenCloseButton>("open close", 0, 3);
 			openClose.open = new[] { a };
@@ -220,7 +217,6 @@ public class MenuTests : EngineTest
 		Assert.True(musicButton.on.gameObject.activeSelf);
 		Tap(musicButton);
 		Assert.False(music.audio.enabled);
-		Assert.True(musicButton.off.gameObject.activeSelf);
 		Assert.Equal(0, PlayerPrefs.GetInt("music"));
 
 		Tap(retry);

@@ -65,7 +65,7 @@ public class PauseTests : EngineTest
 	}
 
 	[Fact]
-	public void MusicPlayerPlaysStopsAndFadesAndIsKeptAcrossScenes()
+	public void MusicPlayerPlaysStopsAndFadesAndBelongsToItsScene()
 	{
 		MusicPlayer music = null;
 		Scene(() => music = Music());
@@ -84,8 +84,7 @@ public class PauseTests : EngineTest
 		Assert.False(music.audio.isPlaying);
 
 		Scene(() => Music(), "next");
-		Steps(1);
-		Assert.True(music);
-		Assert.Same(music, MusicPlayer.Instance);
+		Assert.False(music);
+		Assert.True(MusicPlayer.Instance);
 	}
 }

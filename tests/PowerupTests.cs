@@ -36,7 +36,7 @@ public class PowerupTests : LevelTest
 			gun.newBullet = BulletPrefab(50);
 			lower = Window("lower");
 			window = Make<PowerupWindow>("powerups");
-			Make("powerups text").transform.parent = window.transform;
+			Make<MeshRenderer>("powerups text").transform.parent = window.transform;
 			window.toggleLowerWindow = lower;
 			button = Make<PowerupButton>("buy gun", new Vector3(3, -3, 0));
 			button.gameObject.AddComponent<BoxCollider>();

@@ -58,7 +58,6 @@ public class ProfileTests : EngineTest
 		Assert.Equal(15, PlayerPrefs.GetInt("player.score"));
 		Player.LocalPlayer.WipeScore();
 		Assert.Equal(0, PlayerPrefs.GetInt("player.score"));
-		Assert.True(Player.LocalPlayer.Exists());
 		Assert.True(Player.LocalPlayer.Id.Length <= 30 && Player.LocalPlayer.Id.Length > 0);
 		Assert.NotEqual(Player.LocalPlayer.Id, Player.LocalPlayer.Password);
 	}

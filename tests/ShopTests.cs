@@ -80,7 +80,7 @@ public class ShopTests : EngineTest
 		Scene(() => {
 			other = Window("other", true);
 			nag = Make<NagscreenWindow>("nag");
-			Make("nag text").transform.parent = nag.transform;
+			Make<MeshRenderer>("nag text").transform.parent = nag.transform;
 			nag.Close();
 			nag.appearAfter = 2;
 		});
