@@ -146,20 +146,30 @@ namespace UnityEngine
 
 		public T GetComponentInChildren<T>() where T : Component
 		{
-			if (!activeInHierarchy) {
-				return null;
+			T[] found = GetComponentsInChildren<T>(false);
+			return found.Length > 0 ? found[0] : null;
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
+		{
+			List<T> found = new List<T>();
+			Collect(this, includeInactive, found);
+			return found.ToArray();
+		}
+
+		static void Collect<T>(GameObject go, bool includeInactive, List<T> found) where T : Component
+		{
+			if (!includeInactive && !go.activeInHierarchy) {
+				return;
 			}
-			T own = GetComponent<T>();
-			if (own != null) {
-				return own;
-			}
-			foreach (Transform child in transform) {
-				T found = child.gameObject.GetComponentInChildren<T>();
-				if (found != null) {
-					return found;
+			foreach (Component c in go.components) {
+				if (c is T t && !c.destroyed) {
+					found.Add(t);
 				}
 			}
-			return null;
+			foreach (Transform child in go.transform) {
+				Collect(child.gameObject, includeInactive, found);
+			}
 		}
 
 		public static GameObject FindWithTag(string tag)
@@ -204,24 +214,7 @@ namespace UnityEngine
 
 		public T[] GetComponentsInChildren<T>(bool includeInactive) where T : Component
 		{
-			List<T> found = new List<T>();
-			Collect(owner, includeInactive, found);
-			return found.ToArray();
-		}
-
-		static void Collect<T>(GameObject go, bool includeInactive, List<T> found) where T : Component
-		{
-			if (!includeInactive && !go.activeInHierarchy) {
-				return;
-			}
-			foreach (Component c in go.components) {
-				if (c is T t && !c.destroyed) {
-					found.Add(t);
-				}
-			}
-			foreach (Transform child in go.transform) {
-				Collect(child.gameObject, includeInactive, found);
-			}
+			return owner.GetComponentsInChildren<T>(includeInactive);
 		}
 	}
 
