@@ -397,7 +397,7 @@ public class Actor : MonoBehaviour
 	
 	public bool IsInRange (Vector3 of)
 	{
-		return Vector3.Distance(transform.position, of) > bullet.range;
+		return Vector3.Distance(transform.position, of) <= bullet.range;
 	}
 	
 	public bool IsApproxAtPosition (Vector3 p, float tolerance)

@@ -14,7 +14,21 @@ public class AppstoreButton : Button {
 	
 	// functions ////////////////////////////////////////////////
 	void Start() {
+#if UNITY_ANDROID
 		url = urlAndroid;
+#elif UNITY_IPHONE
+		url = urlIOS;
+#elif UNITY_STANDALONE_OSX
+		url = urlOSX;
+#elif UNITY_STANDALONE_WIN
+		url = urlWin;
+#elif UNITY_NACL
+		url = urlChrome;
+#elif UNITY_STANDALONE_LINUX
+		url = urlLinux;
+#else
+		url = urlWeb;
+#endif
 	}
 	
 	public override void OnRelease () {

@@ -19,7 +19,8 @@ public class Bonus : ThrustActor {
 		ship.Player.AddPoints(collectPoints);
 
 		// Instantiate bonus effects if any
-        Instantiate(collectEffect, transform.position, Quaternion.identity);
+        if (collectEffect)
+            Instantiate(collectEffect, transform.position, Quaternion.identity);
 
         // Broadcast message
         if (BonusCollected != null) {

@@ -9,7 +9,7 @@ public class BrowseButton : Button {
 
 		base.Update ();
 
-		if (slots.Index > 0 && slots.Index < (slots.NumSlots - 1)) {
+		if (browseForward ? slots.Index < (slots.NumSlots - 1) : slots.Index > 0) {
 			clickable = true;
 		}
 	}

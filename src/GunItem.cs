@@ -8,8 +8,8 @@ public class GunItem : Item {
 	// functions ////////////////////////////////////////////////
 	// methods
 	public override void BeginEffect(Actor a) {
-		if (newBullet == a.bullet) return;
 		oldBullet = a.bullet;
+		if (newBullet == a.bullet) return;
 		a.bullet = newBullet;
 	}
 	public override void EndEffect() {

@@ -16,7 +16,7 @@ public class LBRefreshButton : Button {
 		
 		base.Update();
 		
-		clickable = leaderboard.PreviousEntriesAvailable() && !leaderboard.IsLoading();
+		clickable = leaderboard.IsLeaderboardAvailable() && !leaderboard.IsLoading();
 		
 	}
 }

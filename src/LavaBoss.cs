@@ -56,9 +56,10 @@ public class LavaBoss: Boss
     public override void OnStart()
     {
         // The emitter starts hidden, and its start angle is kept so each burst begins from it.
+        // Each burst sweeps it to the angle that turns its x axis to up, in the screen plane.
         fireEmitter.SetActive(false);
         fireDefaultRotation = fireEmitter.transform.localRotation;
-        fireTargetRotation.SetFromToRotation(new Vector3(0,0,0), new Vector3(0,1,0));
+        fireTargetRotation.SetFromToRotation(new Vector3(1,0,0), new Vector3(0,1,0));
         
         // invertedRotation is the lobster's start pose, and defaultRotation looks along the
         // reverse of its forward with up kept.

@@ -243,7 +243,8 @@ public class LeaderboardViewer : MonoBehaviour {
 			elementsToShow = leaderboard.scores.Length % scoreTextMeshes.Length;
 		}
 		
-		Social.LoadUsers(GetIdsOfScores(Page * scoreTextMeshes.Length,elementsToShow),delegate(IUserProfile[] userprofiles) {
+		int first = Page * scoreTextMeshes.Length;
+		Social.LoadUsers(GetIdsOfScores(first,elementsToShow),delegate(IUserProfile[] userprofiles) {
 			
 		    if (debug)
 		        Debug.Log(" --- Social.UpdateEntries(): result.length="+userprofiles.Length);
@@ -255,9 +256,9 @@ public class LeaderboardViewer : MonoBehaviour {
 
 		
 		    for(int i=0; i<userprofiles.Length; i++) {
-				rankTextMeshes[i].text = (leaderboard.scores[Page * scoreTextMeshes.Length + i].rank.ToString() + ".");
+				rankTextMeshes[i].text = (leaderboard.scores[first + i].rank.ToString() + ".");
 		        nameTextMeshes[i].text = userprofiles[i].userName;
-		        scoreTextMeshes[i].text = leaderboard.scores[Page * scoreTextMeshes.Length + i].value.ToString();
+		        scoreTextMeshes[i].text = leaderboard.scores[first + i].value.ToString();
 		        
 		        if (userprofiles[i].id == Social.localUser.id) {
 					rankTextMeshes[i].renderer.material.color = hiliteColor;

@@ -35,7 +35,8 @@ public class Player {
 			if(actor == value)
 				return;
 			actor = value;
-			actor.Player = this;
+			if (actor != null)
+				actor.Player = this;
 		}
 	}
 	

@@ -16,7 +16,7 @@ public class Pod : MonoBehaviour {
     void Update() {
         // detach if ship dies
         if (carrier == null) {
-            Destroy(tractor);
+            Detach();
             return;
         }
     }
@@ -51,8 +51,8 @@ public class Pod : MonoBehaviour {
 	}
 	
 	public void Detach() {
-		// Ignore if not attached
-		if (!carrier)
+		// Ignore if not attached; a destroyed carrier is still attached until this runs
+		if ((object)carrier == null)
 			return;
 
 		// Remove tractor

@@ -60,7 +60,7 @@ public class ProximityMine : ThrustActor {
 		
 		if (activate == ACTIVATE_TRIGGER.deltaTime){
 			activate_scale -= Time.deltaTime;
-			if (activate_scale <= 0){
+			if (activate_scale <= 0 && state == BOMB_STATE.Idle){
 				OnActivate();
 				state = BOMB_STATE.Activated;
 			}
@@ -115,7 +115,7 @@ public class ProximityMine : ThrustActor {
 			state = BOMB_STATE.Activated;
 		}
 
-		if (detonate == DETONATE_TRIGGER.Proximity){
+		if (detonate == DETONATE_TRIGGER.Proximity && state == BOMB_STATE.Activated){
 			Die(null);
 			state = BOMB_STATE.Detonated;
 		}

@@ -77,10 +77,11 @@ public class SpaceBossClaw : MonoBehaviour
                 break;
             //moves the model back towards the default position
             case State.finishing:
-                // Same motion as closing, but it ends in idle, which lets StartGrabbing run again.
+                // Same motion as closing, but it ends in idle once both halves are home, which lets
+                // StartGrabbing run again.
                 upperHalf.transform.localRotation = Quaternion.RotateTowards(upperHalf.transform.localRotation, upperDefaultRotation, Time.deltaTime * closeSpeed);
                 lowerHalf.transform.localRotation = Quaternion.RotateTowards(lowerHalf.transform.localRotation, lowerDefaultRotation, Time.deltaTime * closeSpeed);
-                if (upperHalf.transform.localRotation == upperDefaultRotation || lowerHalf.transform.localRotation == lowerDefaultRotation)
+                if (upperHalf.transform.localRotation == upperDefaultRotation && lowerHalf.transform.localRotation == lowerDefaultRotation)
                 {
                     state = State.idle;
                 }

@@ -37,7 +37,8 @@ public class Steam : Actor {
 		}
 
 		RaycastHit hit;
-		Physics.Raycast(transform.position, transform.up, out hit);
+		if (!Physics.Raycast(transform.position, transform.up, out hit))
+			hit.point = other.transform.position;
 
 		// Apply force if there is rigidbody - point of impact on direction	
 		if(other.rigidbody)

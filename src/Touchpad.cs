@@ -41,7 +41,7 @@ public class Touchpad : MonoBehaviour
 
 				if (touch.fingerId == fingerId) {
 
-					if (touch.phase == TouchPhase.Ended) {
+					if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 						renderer.material.SetColor("_Color", defaultColor);
 						if (TouchpadReleased != null) {
 							TouchpadReleased(this);

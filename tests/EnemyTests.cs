@@ -126,6 +126,7 @@ public class EnemyTests : LevelTest
 		});
 		ship.rigidbody.isKinematic = true;
 		Steps(1);
+		timed.OnSensorEnter(ship);
 		Assert.Equal(2, near.activate_scale, 3);
 
 		ship.transform.position = new Vector3(5, 0, 0);

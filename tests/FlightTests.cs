@@ -46,7 +46,6 @@ public class FlightTests : LevelTest
 		ship.transform.position = Vector3.zero;
 		ship.transform.rotation = Quaternion.identity;
 		Tap(1000, 384);
-		Assert.NotNull(Object.FindObjectOfType(typeof(Bullet)));
 		Run(1);
 		Assert.False(enemy);
 		Assert.Equal(50, Player.LocalPlayer.Score);

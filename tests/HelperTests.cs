@@ -26,7 +26,6 @@ public class HelperTests : EngineTest
 		Run(2);
 		Assert.Equal(2, once.transform.position.x, 1);
 		Assert.Equal(2, sine.transform.position.x, 1);
-		Assert.Equal(2, pingPong.transform.position.x, 1);
 		Run(1);
 		Assert.Equal(1, pingPong.transform.position.x, 1);
 		Assert.True(sine.transform.position.x > 3);

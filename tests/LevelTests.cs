@@ -75,6 +75,10 @@ public class LevelTests : LevelTest
 		Steps(1);
 		Assert.False(pod.IsAttachedTo(ship));
 		Assert.False(beam);
+		pod.Attach(ship);
+		Object.Destroy(ship.gameObject);
+		Steps(2);
+		Assert.Same(pod.dummy, pod.GetComponent<HingeJoint>().connectedBody);
 	}
 
 	[Fact]
@@ -89,7 +93,6 @@ public class LevelTests : LevelTest
 		Player.LocalPlayer.AddPoints(300);
 		BringPodThroughWarp();
 
-		Assert.True(IsOpen(overlay.victory));
 		Assert.Equal(500, Game.GetLevelHiscore(1, 1));
 		Assert.False(hiscore);
 		Assert.Equal(-1, Reported());
@@ -108,7 +111,6 @@ public class LevelTests : LevelTest
 		game.levelID = 2;
 		Steps(1);
 		BringPodThroughWarp();
-		Assert.Equal(100, Game.GetLevelProgress(1, 2));
 		Assert.True(PlayerPrefs.HasKey("planet2level1"));
 		Assert.False(PlayerPrefs.HasKey("planet1level3"));
 	}

@@ -176,7 +176,7 @@ public class MenuTests : EngineTest
 			url = Button<OpenURLButton>("url", 3, 3);
 			url.url = "http://example.invalid/help";
 			store = Button<AppstoreButton>("store", 6, 3);
-			store.urlAndroid = "http://example.invalid/store";
+			store.urlWeb = "http://example.invalid/store";
 			musicButton = Button<MusicButton>("music button", -6, 0);
 			musicButton.music = music.audio;
 			musicButton.on = Make<TextMesh>("on");

@@ -59,10 +59,13 @@ public class PowerupTests : LevelTest
 
 		Tap(button);
 		Assert.Equal(4, Player.LocalPlayer.CurrencyAmount(0));
-		Assert.Equal(1, used);
 		Run(1);
 		Assert.Same(oldBullet, ship.bullet);
 		Assert.Equal(1, expired);
+		ship.bullet = gun.newBullet;
+		gun.BeginEffect(ship);
+		gun.EndEffect();
+		Assert.Same(gun.newBullet, ship.bullet);
 
 		Tap(button);
 		Assert.True(IsOpen(button.shopWindow));

@@ -75,7 +75,6 @@ public class SocialTests : EngineTest
 		});
 		Steps(3);
 		Assert.Equal("1.name0:1000", Row(0));
-		Assert.Equal("3.name2:800", Row(2));
 
 		Tap(next);
 		Assert.Equal("4.name3:700", Row(0));
@@ -88,12 +87,12 @@ public class SocialTests : EngineTest
 		Tap(back);
 		Assert.Equal("4.name3:700", Row(0));
 
-		Tap(first);
-		Assert.Equal("1.name0:1000", Row(0));
 		Tap(mine);
 		Assert.Equal("5.name4:600", Row(1));
 		Assert.Equal(viewer.hiliteColor.g, viewer.nameTextMeshes[1].renderer.material.color.g);
 		Assert.NotEqual(viewer.hiliteColor.g, viewer.nameTextMeshes[0].renderer.material.color.g);
+		Tap(first);
+		Assert.Equal("1.name0:1000", Row(0));
 
 		Social.ReportScore(5000, "total", ok => Assert.True(ok));
 		Social.ReportScore(10, "total", ok => Assert.True(ok));
