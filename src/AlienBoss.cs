@@ -34,7 +34,7 @@ public class AlienBoss : Boss {
     private float timestamp;
     private float timestamp_tongue;
     private float timestamp_rotate;
-	private float tmp_dur_rotate;
+	private float dur_change_rotation;
 
 	public override void OnStart ()
 	{
@@ -92,7 +92,7 @@ public class AlienBoss : Boss {
 	{
         // A new interval of 2 to 6 seconds, after which Rotate nudges the spin through
         // changeRotation.
-        tmp_dur_rotate = 2.0F + Random.value * 4;
+        dur_change_rotation = 2.0F + Random.value * 4;
 		timestamp_rotate = Time.time;
 	}
 
@@ -102,7 +102,7 @@ public class AlienBoss : Boss {
 		// to 5 and ramps down from 5 to 7, then following starts. Each ramp step is
 		// ROTATE_SPEED/50 per frame, not per second.
 		if (Time.time - timestamp > DUR_ROTATE) {
-			toState (2);
+			toState (STATE_FOLLOW);
 		} else {
 			if (Time.time - timestamp > DUR_ROTATE - DUR_SLOWING) {
 				slowDownRotation ();
@@ -114,7 +114,7 @@ public class AlienBoss : Boss {
 		transform.Rotate(Vector3.forward * Time.deltaTime * rot_speed);
 		
 		
-		if (Time.time - timestamp_rotate > tmp_dur_rotate) 
+		if (Time.time - timestamp_rotate > dur_change_rotation) 
 		{
 			changeRotation();
 		}
@@ -145,7 +145,7 @@ public class AlienBoss : Boss {
 			tongue[Mathf.Abs (deactivate - 1)].GetComponent<MoveTo> ().enabled = true;
 			tongue[Mathf.Abs (deactivate - 1)].collider.enabled = true;
             brainOut = false;
-			toState (0);
+			toState (STATE_ROTATE);
 			return;
 		}
 		else
@@ -170,8 +170,8 @@ public class AlienBoss : Boss {
             brainOut = true;
         }
 
-        Vector3 fleetDir = ship.transform.position - transform.position;
-        float aimAngle = Mathf.Atan2(fleetDir.y, fleetDir.x) * Mathf.Rad2Deg - 90;
+        Vector3 shipDir = ship.transform.position - transform.position;
+        float aimAngle = Mathf.Atan2(shipDir.y, shipDir.x) * Mathf.Rad2Deg - 90;
         if (deactivate == 0) aimAngle = aimAngle - 180;
         // C# % keeps the sign, so the difference lies in (-360, 360) and values below -180 are
         // wrapped. For example, aim 10 and z 350 give -340, which wraps to 20.
