@@ -59,7 +59,7 @@ public class LavaBoss: Boss
         // Each burst sweeps it to the angle that turns its x axis to up, in the screen plane.
         fireEmitter.SetActive(false);
         fireDefaultRotation = fireEmitter.transform.localRotation;
-        fireTargetRotation.SetFromToRotation(new Vector3(1,0,0), new Vector3(0,1,0));
+        fireTargetRotation.SetFromToRotation(Vector3.right, Vector3.up);
         
         // invertedRotation is the lobster's start pose, and defaultRotation looks along the
         // reverse of its forward with up kept.

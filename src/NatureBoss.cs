@@ -146,11 +146,11 @@ public class NatureBoss: Boss
 
         foreach (GameObject wing in wings)
         {
-            Vector3 ee = wing.transform.localEulerAngles;
+            Vector3 angles = wing.transform.localEulerAngles;
             // The int Random.Range excludes the top value, so each wing gets a new whole angle
             // from -90 to 15 every frame.
-            ee.z = Random.Range(-90, 16);
-            wing.transform.localEulerAngles = ee;
+            angles.z = Random.Range(-90, 16);
+            wing.transform.localEulerAngles = angles;
         }
     }
 

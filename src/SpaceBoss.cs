@@ -76,7 +76,7 @@ public class SpaceBoss: Boss
             // Each gun learns its index, which it passes back to ShootGun, and gets a random
             // starting yaw.
             turrets[i].Initialize(i, this);
-            turrets[i].transform.Rotate(Vector3.up, UnityEngine.Random.Range(0f, 359f));
+            turrets[i].transform.Rotate(Vector3.up, Random.Range(0f, 359f));
         }
     }
    
@@ -235,8 +235,8 @@ public class SpaceBoss: Boss
         // up. For example, forward (1,0,0), target (0,1,0) and up (0,0,1) give +90. Parallel
         // vectors, or a cross product at right angles to up, give 0.
         float result = Vector3.Angle(forwardDir.normalized, destinationDir.normalized);
-        Vector3 alpha = Vector3.Cross(forwardDir, destinationDir);
-        float sign = Vector3.Dot(alpha.normalized, up.normalized);
+        Vector3 cross = Vector3.Cross(forwardDir, destinationDir);
+        float sign = Vector3.Dot(cross.normalized, up.normalized);
         if(sign>0){
             return result;
         }
