@@ -26,7 +26,7 @@ public class Aligner : MonoBehaviour {
 	void Update () {
 		
 		// calculate the extra length the screen has default 4:3
-		float deltaRatio = ((float)Screen.width / (float)Screen.height) - 1.3333334f;
+		float deltaRatio = ((float)Screen.width / (float)Screen.height) - 4f / 3f;
 		
 		float value = cam.orthographicSize * deltaRatio;
 		

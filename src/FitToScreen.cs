@@ -13,7 +13,7 @@ public class FitToScreen : MonoBehaviour
 	
 	void Update ()
 	{
-		float ratio = (float) Screen.width / (float) Screen.height / 1.3333334f;
+		float ratio = (float) Screen.width / (float) Screen.height / (4f / 3f);
 		ratio *= custom;
 		if (ratio > 1) {
 			ratio = 1;
